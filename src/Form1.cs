@@ -144,9 +144,9 @@ namespace ZwFixIt
                 // This second code is only removed from the registry; no msiexec call is made for
                 // it.
                 Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{" + @"FEC04AC9-A001-0000-A200-BAB53898898A" + "}", false);
-                // Packed form of the base code, built the same way as upgradeCode2 with 0000.
-                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Classes\Installer\Products\" + @"9CA40CEF100A00001A10AB5B838998A8", false);
-                Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + @"9CA40CEF100A00001A10AB5B838998A8", false);
+                // Packed form of basicUpgradeCode, built the same way as upgradeCode2.
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Classes\Installer\Products\" + @"9CA40CEF100A00000A10AB5B838998A8", false);
+                Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + @"9CA40CEF100A00000A10AB5B838998A8", false);
 
                 // The whole 2019 tree is deleted after its per-language subkeys were removed in
                 // the loop.
@@ -173,8 +173,8 @@ namespace ZwFixIt
                     }
                     Registry.LocalMachine.DeleteSubKeyTree(regeditDir, false);
                     Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{" + @"FEC04AC9-A001-0000-A200-BAB53898898A" + "}", false);
-                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\Classes\Installer\Products\" + @"9CA40CEF100A00001A10AB5B838998A8", false);
-                    Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Wow6432Node\Products\" + @"9CA40CEF100A00001A10AB5B838998A8", false);
+                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\Classes\Installer\Products\" + @"9CA40CEF100A00000A10AB5B838998A8", false);
+                    Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Wow6432Node\Products\" + @"9CA40CEF100A00000A10AB5B838998A8", false);
 
                     Registry.LocalMachine.DeleteSubKeyTree(@"Software\Wow6432Node\EVNOTEC\ZWCAD\2019", false);
                     Registry.CurrentUser.DeleteSubKeyTree(@"Software\Wow6432Node\EVNOTEC\ZWCAD\2019", false);

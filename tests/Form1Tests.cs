@@ -50,6 +50,8 @@ namespace ZwFixIt.Tests
             string noLocationKey = uninstall + "2052-A101-BAB53898898A}";
             string wowKey = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{FEC04AC9-A001-1031-A101-BAB53898898A}";
             string packedKey = @"Installer\Products\9CA40CEF100A33011A10AB5B838998A8";
+            // The base product's packed code, whose fourth group A001 packs to 0A10.
+            string basePackedKey = @"Installer\Products\9CA40CEF100A00000A10AB5B838998A8";
             foreach (string key in new[] { baseKey, languageKey })
             {
                 using (RegistryKey rk = Registry.LocalMachine.CreateSubKey(key))
@@ -61,6 +63,7 @@ namespace ZwFixIt.Tests
             Registry.LocalMachine.CreateSubKey(wowKey).Close();
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Unrelated").Close();
             Registry.ClassesRoot.CreateSubKey(packedKey).Close();
+            Registry.ClassesRoot.CreateSubKey(basePackedKey).Close();
 
             using (Form1 form = new Form1())
             using (Timer timer = new Timer { Interval = 100 })
@@ -88,6 +91,7 @@ namespace ZwFixIt.Tests
                 Assert.Null(Registry.LocalMachine.OpenSubKey(key));
             }
             Assert.Null(Registry.ClassesRoot.OpenSubKey(packedKey));
+            Assert.Null(Registry.ClassesRoot.OpenSubKey(basePackedKey));
             Assert.NotNull(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Unrelated"));
             Assert.False(Directory.Exists(install));
             Assert.True(Directory.Exists(beside));
