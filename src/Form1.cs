@@ -62,17 +62,17 @@ namespace ZwFixIt
             {
                 // The language ID fills the third group of the product code, so every
                 // strLanguageID must be exactly four characters.
-                string upgradeCode = string.Format("FEC04AC9-A001-{0}-A101-BAB53898898A", lang.strLanguageID);   
+                string productCode = string.Format("FEC04AC9-A001-{0}-A101-BAB53898898A", lang.strLanguageID);   
                 // The Installer\Products key uses a packed form of the product code that writes
                 // each of the first three groups backwards, so only the language group needs
                 // reversing here. For "1033" this gives 9CA40CEF100A33011A10AB5B838998A8.
-                string upgradeCode2 = string.Format("9CA40CEF100A{0}1A10AB5B838998A8", ReverseString(lang.strLanguageID));
+                string packedProductCode = string.Format("9CA40CEF100A{0}1A10AB5B838998A8", ReverseString(lang.strLanguageID));
                 // The wait makes the uninstall finish before its leftover folders and keys are
                 // deleted below.
-                Process p = Process.Start("msiexec.exe", "/x {" + upgradeCode + "} /quiet /norestart keepuserdata=yes");
+                Process p = Process.Start("msiexec.exe", "/x {" + productCode + "} /quiet /norestart keepuserdata=yes");
                 p.WaitForExit(); 
                 p.Close();
-                regeditDir = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{" + upgradeCode + "}";
+                regeditDir = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{" + productCode + "}";
                 // InstallLocation has to be read before the uninstall key is deleted at the end of
                 // this block.
                 using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(regeditDir))
@@ -90,8 +90,8 @@ namespace ZwFixIt
                     }
                     // With false, a key that is already gone does not throw.
                     Registry.LocalMachine.DeleteSubKeyTree(regeditDir, false);
-                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Classes\Installer\Products\" + upgradeCode2, false);
-                    Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + upgradeCode2, false);
+                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Classes\Installer\Products\" + packedProductCode, false);
+                    Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + packedProductCode, false);
                     Registry.LocalMachine.DeleteSubKeyTree(@"Software\EVNOTEC\ZWCAD\2019\" + lang.strRegionCode, false);
                     Registry.CurrentUser.DeleteSubKeyTree(@"Software\EVNOTEC\ZWCAD\2019\" + lang.strRegionCode, false);
                 }
@@ -100,7 +100,7 @@ namespace ZwFixIt
                 // so that view is cleaned too.
                 if (Environment.Is64BitOperatingSystem)
                 {
-                    regeditDir = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{" + upgradeCode + "}";
+                    regeditDir = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{" + productCode + "}";
 
                     using (RegistryKey reg = Registry.LocalMachine.OpenSubKey(regeditDir))
                     {
@@ -113,8 +113,8 @@ namespace ZwFixIt
                             }
                         }
                         Registry.LocalMachine.DeleteSubKeyTree(regeditDir, false);
-                        Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\Classes\Installer\Products\" + upgradeCode2, false);
-                        Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + upgradeCode2, false);
+                        Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Wow6432Node\Classes\Installer\Products\" + packedProductCode, false);
+                        Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + packedProductCode, false);
                         Registry.LocalMachine.DeleteSubKeyTree(@"Software\Wow6432Node\EVNOTEC\ZWCAD\2019\" + lang.strRegionCode, false);
                         Registry.CurrentUser.DeleteSubKeyTree(@"Software\Wow6432Node\EVNOTEC\ZWCAD\2019\" + lang.strRegionCode, false);
                     }
@@ -124,9 +124,9 @@ namespace ZwFixIt
             
 
             // The base product uses the same code with 0000 in the language group.
-            string basicUpgradeCode = "FEC04AC9-A001-0000-A001-BAB53898898A";
-            regeditDir = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{" + basicUpgradeCode + "}"; 
-            string strArguments = @"/x {" + basicUpgradeCode + "} /quiet /norestart keepuserdata=yes"; 
+            string basicProductCode = "FEC04AC9-A001-0000-A001-BAB53898898A";
+            regeditDir = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{" + basicProductCode + "}"; 
+            string strArguments = @"/x {" + basicProductCode + "} /quiet /norestart keepuserdata=yes"; 
             Process pBasic = Process.Start("msiexec.exe", strArguments);
             pBasic.WaitForExit();
             pBasic.Close();
@@ -144,7 +144,7 @@ namespace ZwFixIt
                 // This second code is only removed from the registry; no msiexec call is made for
                 // it.
                 Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{" + @"FEC04AC9-A001-0000-A200-BAB53898898A" + "}", false);
-                // Packed form of basicUpgradeCode, built the same way as upgradeCode2.
+                // Packed form of basicProductCode, built the same way as packedProductCode.
                 Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Classes\Installer\Products\" + @"9CA40CEF100A00000A10AB5B838998A8", false);
                 Registry.ClassesRoot.DeleteSubKeyTree(@"Installer\Products\" + @"9CA40CEF100A00000A10AB5B838998A8", false);
 
@@ -159,7 +159,7 @@ namespace ZwFixIt
 
             if (Environment.Is64BitOperatingSystem)
             {
-                regeditDir = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{" + basicUpgradeCode + "}";
+                regeditDir = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{" + basicProductCode + "}";
 
                 using (RegistryKey reg = Registry.LocalMachine.OpenSubKey(regeditDir))
                 {
